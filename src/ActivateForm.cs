@@ -110,8 +110,7 @@ namespace WelteRen
         {
             try
             {
-                String sInputKey = "";
-                sInputKey = tbKey1.Text + "-" + tbKey2.Text + "-" + tbKey3.Text + "-" + tbKey4.Text + "-" + tbKey5.Text + "-" + tbKey6.Text;
+                String sInputKey = tbKey1.Text + "-" + tbKey2.Text + "-" + tbKey3.Text + "-" + tbKey4.Text + "-" + tbKey5.Text + "-" + tbKey6.Text;
                 sInputKey = sInputKey.Trim();
                 // The typed key is six groups joined by "-", e.g.
                 // "AAAAAA-BBBBBB-CCCCCC-DDDDDD-EEEEEE-FFFFFF", 41 characters. It must equal the
@@ -150,7 +149,7 @@ namespace WelteRen
         private void ActivateForm_Load(object sender, EventArgs e)
         {
             // An empty ID is shown as NONE, but the key is still generated from it.
-            serialNo = WelteRen.Program.GetBiosInformation();
+            serialNo = Program.GetBiosInformation();
             if (serialNo != "")
             {
                 labClientId.Text = "Client ID: " + serialNo;
